@@ -931,7 +931,7 @@ public class InGameUI : MonoBehaviour {
 		case "Metal" :
 			metalcount.text = (int.Parse (metalcount.text) - (ourrescount)).ToString ();
 			break;
-		case "Medical" :
+		case "Medicine" :
 			medcount.text = ((int.Parse (medcount.text)) - (ourrescount)).ToString ();
 			break;
 		case "Bullets" :
@@ -995,7 +995,7 @@ public class InGameUI : MonoBehaviour {
 		//Open guns menu
 		guns.enabled = true;
 		//Load guns method
-		guns.GetComponent<GunsMenu> ().LoadGuns ();
+		guns.GetComponent<ChangeGun> ().LoadGuns ();
 	}
 	//Guns menu close
 	public void GunsClose()

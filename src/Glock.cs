@@ -1,0 +1,5 @@
+/*
+ * Survivor's pistol: fires, reloads and spends bullets as the DE does.
+ */
+public class Glock : DE {
+}
