@@ -127,7 +127,7 @@ public static class Program
 	{
 		var s = g.GetComponent<Selectable> ();
 		if (s != null)
-			return s.enabled && s.interactable && !(s is InputField) && !(s is Dropdown);
+			return s.enabled && s.interactable && (s is Button || s is Toggle);
 		return g.GetComponent<IPointerDownHandler> () != null;
 	}
 
