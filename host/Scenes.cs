@@ -324,9 +324,9 @@ public static class Scenes
 		var trade = change.gameObject.AddComponent<ChangeMenu> ();
 		Set (ui, "change", change);
 		Set (trade, "changecanvas", change);
-		foreach (var r in new[] { "food", "wood", "stone", "metal", "water", "med", "bullets" }) {
-			Set (trade, r, load.GetType ().GetField (r).GetValue (load));
-			Set (changeslider.GetComponent<ChangeTimer> (), r, load.GetType ().GetField (r).GetValue (load));
+		foreach (var r in res) {
+			Set (trade, r.Key.ToLower (), r.Value);
+			Set (changeslider.GetComponent<ChangeTimer> (), r.Key.ToLower (), r.Value);
 		}
 		Set (trade, "timer", changeslider.GetComponent<ChangeTimer> ());
 		foreach (var d in new[] { "resname", "rescount", "otherres" }) {

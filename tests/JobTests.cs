@@ -11,7 +11,7 @@ public class JobTests
 	public void MainMenuStartsANewGameAndContinuesTheSavedOne ()
 	{
 		Play.Start ();
-		Assert.Null (Program.Command ("press Continue") == null ? "continue pressable without a save" : null);
+		Assert.NotNull (Program.Command ("press Continue"));
 		Play.Do ("press NewGame", "wait 0.1");
 		Assert.Equal (1, SceneManager.activeScene);
 		Play.Do ("type namefield Bob", "press StartGame", "wait 2", "press PauseMenuEnter", "press MainMenu", "wait 0.1");
