@@ -377,6 +377,8 @@ public static class Scenes
 		prefabs.Add (item2);
 		var raidtimer = raidslider.GetComponent<RaidTimer> ();
 		Set (raidtimer, "raidmenu", raidmenu);
+		foreach (var t in new[] { "res1", "res2" })
+			Set (raidtimer, t, Add<Text> (t, complete.transform));
 
 		// Game over
 		var over = Canvas ("GameOverCanvas", false);

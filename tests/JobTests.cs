@@ -275,8 +275,11 @@ public class JobTests
 		Play.Do ("press WarningClose", "press RaidChooseOpen", "press survcheck", "press MakeRaidChoose", "press RaidStart");
 		Assert.Equal ("0", Play.Value ("SELECT COUNT(*) FROM People"));
 		Assert.Equal ("1", Play.Value ("SELECT COUNT(*) FROM Raidpeople"));
+		int food = Play.Count ("FoodCount"), water = Play.Count ("WaterCount");
 		Play.Do ("wait 121");
 		Assert.True (Play.Shown ("RaidCompleteCanvas"));
+		Assert.Equal (Play.Count ("FoodCount") - food, Play.Count ("res1"));
+		Assert.Equal (Play.Count ("WaterCount") - water, Play.Count ("res2"));
 		Assert.Equal ("0", Play.Value ("SELECT COUNT(*) FROM Raidpeople"));
 	}
 
