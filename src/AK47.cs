@@ -81,6 +81,7 @@ public class AK47 : MonoBehaviour {
                     }
                     else
                     {
+                        reload = true;
                         ReloadGun();
                     }
 

@@ -63,16 +63,17 @@ public class BlockScript : MonoBehaviour {
         else
         {
             // lasthealth changes only when a threshold is crossed, so each sprite swap happens
-            // once rather than every frame.
-            if ((curhealth < lasthealth) & (lasthealth >= 400*koeff) & (curhealth < 400 * koeff))
-            {
-                lasthealth = curhealth;
-                BlockState(type, 2);
-            }
+            // once rather than every frame. The lower threshold is tested first, so a hit that
+            // crosses both ends on the worst sprite.
             if ((curhealth < lasthealth) & (lasthealth >= 200 * koeff) & (curhealth < 200 * koeff))
             {
                 lasthealth = curhealth;
                 BlockState(type, 3);
+            }
+            if ((curhealth < lasthealth) & (lasthealth >= 400*koeff) & (curhealth < 400 * koeff))
+            {
+                lasthealth = curhealth;
+                BlockState(type, 2);
             }
         }
 

@@ -528,7 +528,10 @@ public class ChangeMenu : MonoBehaviour {
                 rescount.captionText.text = "5";
             }
         }
-        // Recomputes the price and button state for the new list.
+        // The new list starts at its first option, as its caption does, so that option indexes
+        // the gun and a later pick of another amount counts as a change. Then the price and
+        // button state are recomputed.
+        rescount.value = 0;
         Ready4Change();
     }
 }

@@ -153,11 +153,11 @@ public class CharCreate : MonoBehaviour {
 	public void RandomData(){
 		click.Play ();
 		// Random.Range with integers excludes the upper bound, so the name index is 0..1217 and
-		// each part id here is 1..49.
+		// each part id here is 1..50.
 		namefield.text = names.NamesArray [Random.Range (0, 1218)];
-		headID = Random.Range (1, 50);
-		bodyID = Random.Range (1, 50);
-		legsID = Random.Range (1, 50);
+		headID = Random.Range (1, 51);
+		bodyID = Random.Range (1, 51);
+		legsID = Random.Range (1, 51);
 
 		Head.sprite = Resources.Load <Sprite>("Characters/People/" + headID + "/Head");
 		Body.sprite = Resources.Load <Sprite>("Characters/People/" + bodyID + "/Body");

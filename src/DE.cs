@@ -74,6 +74,7 @@ public class DE : MonoBehaviour {
 							ReloadGun ();
 						}
 				} else {
+						reload = true;
 						ReloadGun ();
 					}
 				}

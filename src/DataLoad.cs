@@ -88,9 +88,9 @@ public class DataLoad : MonoBehaviour
 		gameObject.GetComponent<DaysTimer>().gunsb.enabled = false;
 		gameObject.GetComponent<DaysTimer>().changeb.enabled = false;
 		gameObject.GetComponent<DaysTimer>().raidb.enabled = false;
-		LoadRes();
 		// Rows held in Raidpeople and Raidguns are copied back into People and Guns, and the raid
-		// tables are emptied before LoadPeople runs, so those survivors are spawned with the rest.
+		// tables are emptied before LoadRes and LoadPeople run, so those survivors are counted in
+		// the housing text and spawned with the rest.
 		if (int.Parse(sql.Query("SELECT COUNT(*) FROM Raidpeople", 1)[0]) > 0)
 		{
 			sql.NonQuery("INSERT INTO Guns SELECT * FROM Raidguns");
@@ -98,6 +98,7 @@ public class DataLoad : MonoBehaviour
 			sql.NonQuery("DELETE FROM Raidguns");
 			sql.NonQuery("DELETE FROM Raidpeople");
 		}
+		LoadRes();
 		LoadPeople();
 		temp = null;
 		// Each Progress row is a name/value pair; index 1 holds the value, which is parsed as an

@@ -294,10 +294,6 @@ public class DaysTimer : MonoBehaviour
 				if (stack == 0)
 				{
 					NextDay();//Запускаем день
-					// The limits go back to 9:59 for the next night; the clock itself is reset
-					// inside NextDay.
-					minutesTimer = 9;//Присваиваем переменным таймера изначальные значения
-					secondsTimer = 59;
 				}
 				else//Если стек не пустой, то переносим его истечение на минуту
 				{
@@ -342,6 +338,10 @@ public class DaysTimer : MonoBehaviour
 		infotext.color = new Color(0.196f, 0.196f, 0.196f);
 		skipbutton.gameObject.SetActive(false);//Выключаем кнопку пропуска времени
 		timer = new DateTime();//Обнуляем таймер
+		// The limits go back to 9:59 for the next night, whether it ended by the clock or the skip
+		// button.
+		minutesTimer = 9;//Присваиваем переменным таймера изначальные значения
+		secondsTimer = 59;
 		infotext.enabled = false;//Отключаем текст
 		day++;//День вверх
 		gameObject.GetComponent<Spawn>().zcount = 0;//Присваиваем новые значения скрипту спавна

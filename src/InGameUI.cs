@@ -1115,9 +1115,9 @@ public class InGameUI : MonoBehaviour {
 			abullets=0;ameds=0;afood=0;awater=0;awood=0;astone=0;ametal=0;
 			//Trying to win some resources - with some minimums
 			abullets = abullets +Random.Range (10, 50);
-			ameds = ameds +Random.Range (0, 1);
-			// Integer Random.Range excludes its maximum, so bullets land in 10..49, food and water
-			// in 0..1, and wood, stone and metal in 0..5.
+			ameds = ameds +Random.Range (0, 2);
+			// Integer Random.Range excludes its maximum, so bullets land in 10..49, medicine, food
+			// and water in 0..1, and wood, stone and metal in 0..5.
 			afood = afood +Random.Range (0, 2);
 			awater = awater +Random.Range (0, 2);
 			awood = awood +Random.Range (0, 6);

@@ -82,6 +82,7 @@ public class Ingram : MonoBehaviour
 						// The magazine is empty without the flag only after ReloadGun found no
 						// reserve; timeToFire is not advanced, so this retries every frame while
 						// an enemy is in range.
+						reload = true;
 						ReloadGun();
 					}
 					

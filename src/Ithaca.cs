@@ -108,7 +108,8 @@ public class Ithaca : MonoBehaviour
 					} else {
 						// An empty magazine without the flag follows a reload that found too
 						// little reserve; while an enemy stays in range, this schedules another
-						// attempt.
+						// attempt, and the flag keeps it the only one pending.
+						reload = true;
 						StartCoroutine(Wait());
 					}
 					
@@ -118,8 +119,8 @@ public class Ithaca : MonoBehaviour
 			}
 			
 			// Only enemies failing the range test reach here, which means all of them while
-			// reloading.
-			if ((reload) && (!ShotSound.isPlaying) ) {
+			// reloading. The flag stays until the magazine is refilled.
+			if ((reload) && (clip > 0) && (!ShotSound.isPlaying) ) {
 				ShotSound.clip = Resources.Load ("GunSounds/IthacaShooting", typeof(AudioClip)) as AudioClip;
 				reload = false;
 			}
@@ -141,8 +142,9 @@ public class Ithaca : MonoBehaviour
 			ShotSound.Play ();
 		}
 		else if (Mathf.RoundToInt(int.Parse (GameObject.Find ("BulletsCount").GetComponent<Text> ().text)/4) > 0) {
-			clip = int.Parse (GameObject.Find ("BulletsCount").GetComponent<Text> ().text);
-			GameObject.Find ("BulletsCount").GetComponent<Text> ().text = (int.Parse (GameObject.Find ("BulletsCount").GetComponent<Text> ().text) - int.Parse (GameObject.Find ("BulletsCount").GetComponent<Text> ().text)).ToString ();
+			// Less than a full reload gives a shell per four rounds; 10 rounds give 2 and leave 2.
+			clip = Mathf.RoundToInt(int.Parse (GameObject.Find ("BulletsCount").GetComponent<Text> ().text)/4);
+			GameObject.Find ("BulletsCount").GetComponent<Text> ().text = (int.Parse (GameObject.Find ("BulletsCount").GetComponent<Text> ().text) - clip * 4).ToString ();
 			ShotSound.clip = Resources.Load ("GunSounds/IthacaReload", typeof(AudioClip)) as AudioClip;
 			
 			GetComponent<Animation> ()["IthacaReload"].enabled = true;

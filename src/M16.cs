@@ -81,6 +81,7 @@ public class M16 : MonoBehaviour
 						// This is reached only after ReloadGun found no reserve; timeToFire stays
 						// unchanged, so the attempt repeats every frame while an enemy is in
 						// range.
+						reload = true;
 						ReloadGun();
 					}
 					

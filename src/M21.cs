@@ -80,7 +80,9 @@ public class M21 : MonoBehaviour
 						}
 					} else {
 						// The magazine is empty without the flag only after a reload found no
-						// reserve; while an enemy stays in range, this schedules another attempt.
+						// reserve; while an enemy stays in range, this schedules another attempt,
+						// and the flag keeps it the only one pending.
+						reload = true;
 						StartCoroutine(Wait());
 					}
 					
@@ -90,7 +92,8 @@ public class M21 : MonoBehaviour
 			} 
 
 			// Only enemies failing the range test reach this, which is every one while reloading.
-			if ((reload) && (!ShotSound.isPlaying) ) {
+			// The flag stays until the magazine is refilled.
+			if ((reload) && (clip > 0) && (!ShotSound.isPlaying) ) {
 				ShotSound.clip = Resources.Load ("GunSounds/M21Shooting", typeof(AudioClip)) as AudioClip;
 				reload = false;
 			}

@@ -78,6 +78,7 @@ public class MP5 : MonoBehaviour
 					} else {
 						// This is reached after ReloadGun found an empty reserve; timeToFire is
 						// not advanced, so it retries each frame while an enemy is in range.
+						reload = true;
 						ReloadGun();
 					}
 					

@@ -85,15 +85,18 @@ public class Mossberg : MonoBehaviour {
 						}
 					} else {
 						// An empty clip without the reload flag, as after a reload that found too
-						// few rounds, schedules another attempt.
+						// few rounds, schedules another attempt, and the flag keeps it the only one
+						// pending.
+						reload = true;
 						StartCoroutine (Wait ());
 					}
 				}
 				break;
 			} else {
-				// The reload flag is cleared only here, once the sound source is silent. This sits
-				// inside the enemy loop, so it happens only while at least one enemy exists.
-				if (reload && !ShotSound.isPlaying) {
+				// The reload flag is cleared only here, once the clip is refilled and the sound
+				// source is silent. This sits inside the enemy loop, so it happens only while at
+				// least one enemy exists.
+				if (reload && clip > 0 && !ShotSound.isPlaying) {
 					ShotSound.clip = Resources.Load<AudioClip> ("GunSounds/MossbergShooting");
 					reload = false;
 				}
@@ -111,11 +114,11 @@ public class Mossberg : MonoBehaviour {
 			gameObject.GetComponent<Animation> ()["MossbergReload"].enabled = true;
 			gameObject.GetComponent<Animation> ().Play ("MossbergReload");
 			ShotSound.Play ();
-		} else if (int.Parse (GameObject.Find("BulletsCount").GetComponent<Text>().text) > 0) {
-			// Integer division gives the shells, then the counter is set to zero. For example, 10
-			// rounds gives 2 shells and a counter of 0, and 1 to 3 rounds give 0 shells.
+		} else if (int.Parse (GameObject.Find("BulletsCount").GetComponent<Text>().text) >= 4) {
+			// Integer division gives the shells, and their rounds leave the counter. For example,
+			// 10 rounds gives 2 shells and a counter of 2; 1 to 3 rounds are too few for a shell.
 			clip = Mathf.RoundToInt ((int.Parse (GameObject.Find("BulletsCount").GetComponent<Text>().text)) / 4);
-			GameObject.Find("BulletsCount").GetComponent<Text>().text = (int.Parse (GameObject.Find("BulletsCount").GetComponent<Text>().text) - int.Parse (GameObject.Find("BulletsCount").GetComponent<Text>().text)).ToString();
+			GameObject.Find("BulletsCount").GetComponent<Text>().text = (int.Parse (GameObject.Find("BulletsCount").GetComponent<Text>().text) - clip * 4).ToString();
 			ShotSound.clip = Resources.Load<AudioClip> ("GunSounds/MossbergReload");
 			gameObject.GetComponent<Animation> () ["MossbergReload"].enabled = true;
 			gameObject.GetComponent<Animation> ().Play ("MossbergReload");

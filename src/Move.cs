@@ -95,8 +95,8 @@ public class Move : MonoBehaviour {
 			gameObject.GetComponent<Animation> ().Play ("ZombieWalk" + richpl);
 		}
 		// Spikes work on a timer. Every pinsdelay seconds the zombie loses pinsdamage and the
-		// spikes lose this zombie's damage, until the spike object is destroyed.
-		if (Pins != null & pinattack & Time.time > timetopin) {
+		// spikes lose this zombie's damage, until the spike object is destroyed or the zombie dies.
+		if (Pins != null & !dead & pinattack & Time.time > timetopin) {
 			timetopin = Time.time + pinsdelay;
 			Instantiate (BloodParticles, gameObject.transform.position, BloodParticles.transform.rotation);
 			zhealth = zhealth - Pins.gameObject.GetComponent<PinsScript> ().pinsdamage;

@@ -50,7 +50,7 @@ public class PRemington : MonoBehaviour {
 					gun.transform.rotation = Quaternion.Slerp (gun.transform.rotation, lookPosition, Time.deltaTime * 5f);
 					Arm1.transform.rotation = Quaternion.Slerp (Arm1.transform.rotation, lookPositionA1, Time.deltaTime * 5f);
 					Arm2.transform.rotation = Quaternion.Slerp (Arm2.transform.rotation, lookPositionA2, Time.deltaTime * 5f);
-					Head.transform.rotation = Quaternion.Slerp (gun.transform.rotation, lookPosition, Time.deltaTime * 5f);
+					Head.transform.rotation = Quaternion.Slerp (Head.transform.rotation, lookPosition, Time.deltaTime * 5f);
 					if (Time.time > timeToFire) {
 						if (clip > 0) {
 							timeToFire = Time.time + fireRate;
@@ -68,14 +68,16 @@ public class PRemington : MonoBehaviour {
 								reload = true;
 								StartCoroutine (Wait ());
 							}
-						} else
+						} else {
+							reload = true;
 							StartCoroutine (Wait ());
+						}
 					}
 				} else
 					continue;
 				break;
 			}
-			if (reload & !ShotSound.isPlaying) {
+			if (reload & clip > 0 & !ShotSound.isPlaying) {
 				ShotSound.clip = Resources.Load <AudioClip>("GunSounds/RemingtonShooting");
 				reload = false;
 			}

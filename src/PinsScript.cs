@@ -25,7 +25,7 @@ public class PinsScript : MonoBehaviour {
 		}
 
 		pinsdamage = 20 * koeff;
-		pinsdelay = 5 / koeff;
+		pinsdelay = 5f / koeff;
 		PinsType(type);
 	}
 	

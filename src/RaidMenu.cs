@@ -320,10 +320,6 @@ public class RaidMenu : MonoBehaviour {
 		
 		GameObject.Find("Main Camera").GetComponent<InGameUI>().click.Play();	//Воспроизводим звук кнопки
 		
-		// Raidpeople is emptied first, so the ticked rows replace the previous squad rather than
-		// adding to it.
-		sql.NonQuery("DELETE FROM Raidpeople");	//Очищаем таблицу с рейдом
-		
 		raiditems = GameObject.FindGameObjectsWithTag("Raiditem2");	//Заполняем массив временными гвардейцами
 		
 		int t=0;
@@ -352,6 +348,10 @@ public class RaidMenu : MonoBehaviour {
 		}
 		
 		if(t <= f){	//Проверяем, не выходит ли кол-во выбранных гвардейцев за пределы свободного времени 
+			
+			// Raidpeople is emptied only for a choice within the cap, so the ticked rows replace the
+			// previous squad rather than adding to it, and a refused choice keeps it.
+			sql.NonQuery("DELETE FROM Raidpeople");	//Очищаем таблицу с рейдом
 			
 			for(int i=0; i<raiditems.Length; i++){	//Занесения данных в таблицу
 				

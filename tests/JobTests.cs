@@ -156,6 +156,34 @@ public class JobTests
 	}
 
 	[Fact]
+	public void EmptyGunsTakeOneClipEachWhenBulletsComeAndGoBackToTheShot ()
+	{
+		Play.NewGame ();
+		Play.Continue ("UPDATE Resources SET Bullets='0'", "UPDATE Progress SET Value='10' WHERE Name='Day'", "UPDATE Defend SET Health='100000' WHERE Name='Block'",
+			"INSERT INTO People VALUES ('Kate','Ithaca','1','4'), ('Tom','Mossberg','1','5'), ('Ann','M21','1','6')",
+			"INSERT INTO Guns VALUES ('Ithaca','1','Kate'), ('Mossberg','1','Tom'), ('M21','1','Ann')");
+		Play.Do ("wait 93");
+		Assert.Equal ("0", Play.Text ("BulletsCount"));
+		GameObject.Find ("BulletsCount").GetComponent<UnityEngine.UI.Text> ().text = "1000";
+		Play.Do ("wait 2");
+		// One clip each: 4 shells and 9 shells at four bullets a shell, 20 rounds, and the player's 3.
+		Assert.Equal (1000 - 16 - 36 - 20 - 3, Play.Count ("BulletsCount"));
+		Assert.All (GameObject.FindGameObjectsWithTag ("Surv"), s => Assert.EndsWith ("Shooting", s.GetComponent<AudioSource> ().clip.name));
+	}
+
+	[Fact]
+	public void ShotgunLoadsAShellForEveryFourBulletsLeft ()
+	{
+		Play.NewGame ();
+		Play.Continue ("UPDATE Resources SET Bullets='0'", "UPDATE Progress SET Value='3' WHERE Name='Day'", "UPDATE Defend SET Health='100000' WHERE Name='Block'",
+			"INSERT INTO People VALUES ('Kate','Ithaca','1','4')", "INSERT INTO Guns VALUES ('Ithaca','1','Kate')");
+		Play.Do ("wait 81");
+		GameObject.Find ("BulletsCount").GetComponent<UnityEngine.UI.Text> ().text = "10";
+		Play.Do ("wait 1");
+		Assert.Equal ("2", Play.Text ("BulletsCount"));
+	}
+
+	[Fact]
 	public void BarricadeWearsAndTrapsHurtZombies ()
 	{
 		Play.NewGame ();
@@ -171,6 +199,27 @@ public class JobTests
 			hurt |= GameObject.FindGameObjectsWithTag ("Enemy").Any (z => z.GetComponent<Move> ().zhealth < 60);
 		}
 		Assert.True (block < 600 && pins < 600 && hurt);
+	}
+
+	[Fact]
+	public void ZombieDeadOnTheSpikesTakesNoMoreSpikeHits ()
+	{
+		Play.NewGame ();
+		Play.Continue ("UPDATE Resources SET Bullets='0'", "UPDATE Defend SET Type='3', Health='600' WHERE Name='Pin'");
+		var corpses = new System.Collections.Generic.Dictionary<Move, int> ();
+		int seen = 0;
+		for (int i = 0; i < 80; i++) {
+			Play.Do ("wait 0.5");
+			foreach (var m in Engine.Roots.Select (r => r.GetComponent<Move> ()).Where (m => m != null && m.zhealth <= 0)) {
+				int health;
+				if (corpses.TryGetValue (m, out health)) {
+					Assert.Equal (health, m.zhealth);
+					seen++;
+				}
+				corpses[m] = m.zhealth;
+			}
+		}
+		Assert.True (seen > 0);
 	}
 
 	[Fact]
@@ -226,6 +275,11 @@ public class JobTests
 		Assert.Equal (wood - 5, Play.Count ("WoodCount"));
 		Play.Do ("wait 121");
 		Assert.Equal (food + 2, Play.Count ("FoodCount"));
+		Play.Sql.NonQuery ("INSERT INTO Guns VALUES ('M16','3','0')");
+		Play.Do ("press ChangeOpen", "select rescount 2", "select resname 7");
+		Assert.Equal ("M16 lvl 3", GameObject.Find ("rescount").GetComponent<UnityEngine.UI.Dropdown> ().captionText.text);
+		Assert.Equal ("180", Play.Text ("totalcount"));
+		Play.Do ("press ChangeClose");
 		int ads = Appodeal.Shown.Values.Sum ();
 		Play.Do ("press ChangeOpen", "select resname 2", "select rescount 0", "select otherres 0", "press changebutton", "press SkipChange");
 		Assert.Equal (food + 4, Play.Count ("FoodCount"));
@@ -281,6 +335,20 @@ public class JobTests
 		Assert.Equal (Play.Count ("FoodCount") - food, Play.Count ("res1"));
 		Assert.Equal (Play.Count ("WaterCount") - water, Play.Count ("res2"));
 		Assert.Equal ("0", Play.Value ("SELECT COUNT(*) FROM Raidpeople"));
+	}
+
+	[Fact]
+	public void RaidChoiceOverTheCapIsRefusedAndKeepsTheSquad ()
+	{
+		Play.NewGame ();
+		Play.Continue ("INSERT INTO People VALUES ('Kate','Glock','1','4')", "INSERT INTO Guns VALUES ('Glock','1','Kate')");
+		Play.Night ();
+		Play.Do ("press NewSurvOK", "press RaidOpen", "press RaidChooseOpen", "press survcheck", "press MakeRaidChoose", "press RaidClose",
+			"press BuildOpen", "press Build1Button", "press ChangeOpen", "select resname 2", "select rescount 0", "select otherres 0", "press changebutton",
+			"press RaidOpen", "press RaidChooseOpen", "press survcheck 1", "press survcheck 2", "press MakeRaidChoose");
+		Assert.Equal ("You can send 1 guards", Play.Text ("rcinfo"));
+		Assert.True (Play.Shown ("WarningCanvas"));
+		Assert.Equal ("1", Play.Value ("SELECT COUNT(*) FROM Raidpeople"));
 	}
 
 	[Fact]
