@@ -61,8 +61,8 @@ public class AK47 : MonoBehaviour {
                         }
                         // Each shot spawns a trail tilted by up to about two degrees either way
                         // and hands it the current damage.
-                        GameObject gogo2 = Instantiate(BulletTrailPrefab, firePoint.position, Quaternion.Euler(0, 0, Random.Range(-2.01f, 2.01f))) as GameObject;
-                        gogo2.GetComponent<MoveTrail>().damage = damage;
+                        GameObject bullet = Instantiate(BulletTrailPrefab, firePoint.position, Quaternion.Euler(0, 0, Random.Range(-2.01f, 2.01f))) as GameObject;
+                        bullet.GetComponent<MoveTrail>().damage = damage;
 
                         GetComponent<Animation>()["AK47Shooting"].enabled = true;
                         GetComponent<Animation>().Play("AK47Shooting");
