@@ -55,8 +55,7 @@ public class Move : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GameObject Trackk = GameObject.Find ("Track");
-		track = Trackk.GetComponent<Transform> ();
+		track = GameObject.Find ("Track").GetComponent<Transform> ();
 		// Integer Random.Range excludes the upper bound, so this picks zombie1 to zombie12.
 		GetComponent<AudioSource> ().clip = Resources.Load<AudioClip> ("ZombieVoices/zombie" + Random.Range(1, 13));
 		GetComponent<AudioSource> ().Play();
@@ -86,13 +85,13 @@ public class Move : MonoBehaviour {
 		// When every touched target is gone, attacking ends and one of walks 1 to 3 loops at 0.4
 		// speed. This also lets the movement step below run again.
 		if (Surv == null & Block == null & attack) {
-			int richpl = Random.Range (1, 4);
+			int randwalk = Random.Range (1, 4);
 			attack = false;
 			gameObject.GetComponent<Animation> ().Stop ();
-			gameObject.GetComponent<Animation> () ["ZombieWalk" + richpl].enabled = true;
-			gameObject.GetComponent<Animation> () ["ZombieWalk" + richpl].speed = 0.4f;
+			gameObject.GetComponent<Animation> () ["ZombieWalk" + randwalk].enabled = true;
+			gameObject.GetComponent<Animation> () ["ZombieWalk" + randwalk].speed = 0.4f;
 			gameObject.GetComponent<Animation> ().wrapMode = WrapMode.Loop;
-			gameObject.GetComponent<Animation> ().Play ("ZombieWalk" + richpl);
+			gameObject.GetComponent<Animation> ().Play ("ZombieWalk" + randwalk);
 		}
 		// Spikes work on a timer. Every pinsdelay seconds the zombie loses pinsdamage and the
 		// spikes lose this zombie's damage, until the spike object is destroyed or the zombie dies.
