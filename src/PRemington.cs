@@ -25,10 +25,10 @@ public class PRemington : MonoBehaviour {
 		
 	// Use this for initialization
 	void Start () {
-		distance = Mathf.Round (301.5f + 15.075f * ((float)lvl - 1f));
-		fireRate = 4f + 0.2f * ((float)lvl - 1f);
-		clipsize = Mathf.RoundToInt (3 + 0.15f * ((float)lvl - 1f));
-		damage = Mathf.RoundToInt (74 + 3.7f * ((float)lvl - 1f));
+		distance = Mathf.Round (301.5f + 15.075f * (lvl - 1f));
+		fireRate = 4f + 0.2f * (lvl - 1f);
+		clipsize = Mathf.RoundToInt (3 + 0.15f * (lvl - 1f));
+		damage = Mathf.RoundToInt (74 + 3.7f * (lvl - 1f));
 		reload = false;
 		clip = clipsize;
 		StartPosition ();
