@@ -109,8 +109,8 @@ public class InGameUI : MonoBehaviour {
 		// Appodeal is configured and initialised here, before Ads or VideoAds can call isLoaded or
 		// show; the values combined in initialize are the same ad type values those methods check.
 		Appodeal.disableLocationPermissionCheck ();
-		Appodeal.confirm (2);
-		Appodeal.initialize (appkey, 1 | 2 | 128);
+		Appodeal.confirm (Appodeal.SKIPPABLE_VIDEO);
+		Appodeal.initialize (appkey, Appodeal.INTERSTITIAL | Appodeal.SKIPPABLE_VIDEO | Appodeal.REWARDED_VIDEO);
 	}
 	
 	// Update is called once per frame
@@ -1032,14 +1032,14 @@ public class InGameUI : MonoBehaviour {
 		{
 		case 0 :
 			//Interstitial type ad
-			if (Appodeal.isLoaded(1))
+			if (Appodeal.isLoaded(Appodeal.INTERSTITIAL))
 			{
-			Appodeal.show (1);
+			Appodeal.show (Appodeal.INTERSTITIAL);
 			return true;
 			}
-			else if (Appodeal.isLoaded(2))
+			else if (Appodeal.isLoaded(Appodeal.SKIPPABLE_VIDEO))
 			{
-			Appodeal.show (2);
+			Appodeal.show (Appodeal.SKIPPABLE_VIDEO);
 			return true;
 			}
 			else
@@ -1048,14 +1048,14 @@ public class InGameUI : MonoBehaviour {
 			}
 		case 1 :
 			//Video type ad
-			if (Appodeal.isLoaded(2))
+			if (Appodeal.isLoaded(Appodeal.SKIPPABLE_VIDEO))
 			{
-			Appodeal.show (2);
+			Appodeal.show (Appodeal.SKIPPABLE_VIDEO);
 			return true;
 			}
-			else if (Appodeal.isLoaded(1))
+			else if (Appodeal.isLoaded(Appodeal.INTERSTITIAL))
 			{
-			Appodeal.show (1);
+			Appodeal.show (Appodeal.INTERSTITIAL);
 			return true;
 			}
 			else
@@ -1069,13 +1069,13 @@ public class InGameUI : MonoBehaviour {
 	//Appodeal video only ads method
 	public bool VideoAds(){
 		//Reward ads (video only)
-		if (Appodeal.isLoaded (128)) {
-			// Type 128 is tried first and type 2 is the fallback; true only means show was called
-			// for one of them.
-			Appodeal.show (128);
+		if (Appodeal.isLoaded (Appodeal.REWARDED_VIDEO)) {
+			// Rewarded video is tried first and skippable video is the fallback; true only means show
+			// was called for one of them.
+			Appodeal.show (Appodeal.REWARDED_VIDEO);
 			return true;
-		} else if (Appodeal.isLoaded (2)) {
-			Appodeal.show (2);
+		} else if (Appodeal.isLoaded (Appodeal.SKIPPABLE_VIDEO)) {
+			Appodeal.show (Appodeal.SKIPPABLE_VIDEO);
 			return true;
 		} else {
 			return false;	

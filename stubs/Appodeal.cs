@@ -10,6 +10,9 @@ namespace AppodealAds.Unity.Api
 {
 	public static class Appodeal
 	{
+		public const int INTERSTITIAL = 1;
+		public const int SKIPPABLE_VIDEO = 2;
+		public const int REWARDED_VIDEO = 128;
 		static int types;
 		/// <summary>How many ads of each type were shown.</summary>
 		public static readonly Dictionary<int, int> Shown = new Dictionary<int, int>();
